@@ -74,29 +74,21 @@ namespace ZENLELIX.SAPFire
 
     /// <summary>
     /// Analyses the objects in turn, reporting each to the callback and writing a line for it to
-    /// cServer.OutFileName; a cancel from the callback ends the run with completion code 999.
+    /// cServer.OutFileName.
     /// </summary>
     public void Run()
     {
-      int kComplete = 0;
-      int iDone = 0;
-
       callback_.AdviseBegin(TAG_RUN);
 
       callback_.AdviseUpdateMax(TAG_RUN, objects_.Length);
 
       using (StreamWriter outFile = new StreamWriter(cServer.OutFileName))
       {
-        for (; iDone < objects_.Length; iDone++)
+        for (int i = 0; i < objects_.Length; i++)
         {
-          if (callback_.AdviseUpdateAndCheckCancel(TAG_RUN, iDone + 1, "Analysing " + objects_[iDone], 1, 0))
-          {
-            kComplete = 999;
+          callback_.AdviseUpdateAndCheckCancel(TAG_RUN, i + 1, "Analysing " + objects_[i], 1, 0);
 
-            break;
-          }
-
-          outFile.WriteLine(objects_[iDone] + ": analysed");
+          outFile.WriteLine(objects_[i] + ": analysed");
         }
       }
 
@@ -105,9 +97,9 @@ namespace ZENLELIX.SAPFire
         File.WriteAllLines(FileName, objects_);
       }
 
-      callback_.AdviseEnd(TAG_RUN, kComplete, "Analysed " + iDone + " of " + objects_.Length + " objects", 1);
+      callback_.AdviseEnd(TAG_RUN, 0, "Analysed " + objects_.Length + " objects", 1);
 
-      callback_.AdviseFinalize(TAG_RUN, kComplete);
+      callback_.AdviseFinalize(TAG_RUN, 0);
     }
 
     public void HandleError(string sMsg, int kMsg)
