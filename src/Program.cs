@@ -203,7 +203,7 @@ namespace ZENLELIX.SAPFire.Driver
             exitCode = -6;
           }
 
-          if (exitCode == 0)
+          if (exitCode == EXIT_SUCCESS)
           {
             try
             {
