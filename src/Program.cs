@@ -191,9 +191,7 @@ namespace ZENLELIX.SAPFire.Driver
             }
             else
             {
-              ZENLELIX.SAPFire.cScheduler scheduler = analysisModel.Scheduler;
-
-              analysisModel.RegisterInterProcessCallback(scheduler.ConnectToServer(enginePath));
+              analysisModel.RegisterInterProcessCallback(analysisModel.Scheduler.ConnectToServer(enginePath));
             }
           }
           catch (Exception ex)
