@@ -152,7 +152,7 @@ namespace ZENLELIX.SAPFire.Driver
 
         analysisModel.ReadSelf();
 
-        ((cScheduler)analysisModel.SetSchedulerSerial()).CanLogRunTime = false;
+        analysisModel.SetSchedulerSerial().CanLogRunTime = false;
 
         analysisModel.TypeMode = cAnalysisModel.eTypeMode.Mode_Design_RC;
 
@@ -230,7 +230,7 @@ namespace ZENLELIX.SAPFire.Driver
 
             cServer.LogToFile(name);
 
-            ((cObject)analysisModel).PrintSelf();
+            analysisModel.PrintSelf();
 
             // Logging is sent back to the console only if printing succeeded; after an exception
             // it stays directed at the file.

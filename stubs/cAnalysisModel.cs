@@ -9,7 +9,7 @@ namespace ZENLELIX.SAPFire
   /// An analysis model read from its file, which holds one model object a line; it is run through
   /// the registered callback, or printed to the engine's log.
   /// </summary>
-  public class cAnalysisModel : cObject
+  public class cAnalysisModel
   {
     public enum eTypeMode
     {
@@ -107,7 +107,7 @@ namespace ZENLELIX.SAPFire
       callback_.HandleError(TAG_RUN, sMsg, kMsg);
     }
 
-    public override void PrintSelf()
+    public void PrintSelf()
     {
       TextWriter log = cServer.Log;
 
